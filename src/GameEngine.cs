@@ -360,8 +360,8 @@ public class GameEngine : GUIComplexScreen {
 			shakingIndex ++;
 			
 			if(shakingIndex >= shakingTargets.Length) {
-				// Shaking always ends on the knight, whatever prevState held.
-				setCurrentState(ShowState.SHOW_KNIGHT);
+				// Shaking ends on the view it interrupted, saved in prevState.
+				setCurrentState(prevState);
 			}
 		} else {
 			transform.position = Vector3.Lerp(transform.position, shakingTargets[shakingIndex], shakingSpeed * Time.deltaTime);
