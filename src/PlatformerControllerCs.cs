@@ -7,11 +7,11 @@ using UnityEngine;
 /// </summary>
 public class PlatformerControllerCs : MonoBehaviour {
 	
-	public float walkSpeed = 3.0f;
-	public float runSpeed = 6.0f;
-	public float gravity = 20.0f;
+	private float walkSpeed = 3.0f;
+	private float runSpeed = 6.0f;
+	private float gravity = 20.0f;
 	public AudioClip singingClip;
-	public PlatformerControllerJumping jump = new PlatformerControllerJumping();
+	private PlatformerControllerJumping jump = new PlatformerControllerJumping();
 	
 	private CharacterController controller;
 	private Vector3 spawnPosition;
