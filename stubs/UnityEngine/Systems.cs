@@ -8,11 +8,11 @@ using System.Linq;
 
 namespace UnityEngine {
 	public enum KeyCode { None, A, D, S, W, Space, Escape, UpArrow, LeftArrow, RightArrow, LeftShift }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum WrapMode { Default, Once, Loop, ClampForever }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum SendMessageOptions { DontRequireReceiver }
+	public enum WrapMode { Once, Loop, ClampForever }
+	public enum ScaleMode { StretchToFill, ScaleToFit }
 	public enum CollisionFlags { None = 0, Below = 4 }
-	[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8 }
+	[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionZ = 8 }
 
 	// Fed by the host each frame. The knight's keys: the arrows for Horizontal, Up for Jump and
 	// Left Shift for Fire2.
@@ -219,8 +219,6 @@ namespace UnityEngine {
 				velocity.y -= 9.81f * Time.deltaTime;
 			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0)
 				velocity.x = 0;
-			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0)
-				velocity.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0)
 				velocity.z = 0;
 			Vector3 next = transform.position + velocity * Time.deltaTime;
