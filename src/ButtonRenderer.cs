@@ -26,9 +26,9 @@ public class ButtonRenderer : SlideMessage {
 	
 	protected override void renderInternalControl() {
 		GUI.enabled = this.enabled;
-		// The handler runs only when the button is enabled and has been clicked. A null handler is
-		// skipped.
-		if (this.enabled && GUI.Button(this.destRect, message)) {
+		// A disabled button is drawn greyed and reports no click, so the handler runs only when the
+		// button is enabled and has been clicked. A null handler is skipped.
+		if (GUI.Button(this.destRect, message)) {
 			if (clickHandler != null) {
 				clickHandler();
 			}	

@@ -36,8 +36,8 @@ public class CraneSpawnBlocker : MonoBehaviour {
 	}
 	
 	public void createRandomBlock() {
-		// Random.value can return 1.0, which would make the index equal to Length.
-		int random = (int)(Random.value * blocksPrefabs.Length);
+		// Random.value can return 1.0; the remainder keeps the index below Length.
+		int random = (int)(Random.value * blocksPrefabs.Length) % blocksPrefabs.Length;
 		// r is in the range 0 to 3, so the spawn rotation is a quarter-turn multiple, except when
 		// Random.value returns exactly 1.
 		int r = (int)(Random.value * 4);
@@ -127,11 +127,11 @@ public class CraneSpawnBlocker : MonoBehaviour {
 	}
 	
 	void handleRotation() {
-		// Rotation ends when the z angles match or when timeRotate passes 1. Slerp clamps at 1, so
+		// Rotation ends when the z angles match or once timeRotate reaches 1. Slerp clamps at 1, so
 		// the final frame lands exactly on destRotation.
-		if (rotating && ! checkingDistance && currentAttachedBlock != null && currentAttachedBlock.rotation.eulerAngles.z != destRotation.eulerAngles.z) {
-			currentAttachedBlock.rotation = Quaternion.Slerp(startRotation, destRotation, timeRotate);
+		if (rotating && ! checkingDistance && currentAttachedBlock != null && timeRotate < 1 && currentAttachedBlock.rotation.eulerAngles.z != destRotation.eulerAngles.z) {
 			timeRotate += Time.deltaTime * rotateSpeed;
+			currentAttachedBlock.rotation = Quaternion.Slerp(startRotation, destRotation, timeRotate);
 		} else {
 		  rotating = false;
 		}

@@ -107,7 +107,6 @@ public class GameEngine : GUIComplexScreen {
 		// knight.
 		StartCoroutine(sheduleChangeState(7, ShowState.SHOW_KNIGHT));
 
-		showInitialMessage();
 		gameManager = GameManagerScript.getGameManager();
 		
 		// A non-zero saved level raises the tower so a resumed game starts at the height it
@@ -116,6 +115,7 @@ public class GameEngine : GUIComplexScreen {
 		if(lev != 0) {
 			applyHeight(lev);
 		}
+		showInitialMessage();
 		
 		currentPoints = gameManager.getStoredPoints();
 		
