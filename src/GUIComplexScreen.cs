@@ -49,14 +49,12 @@ public abstract class GUIComplexScreen : MonoBehaviour {
 	
 	protected float getCenterScaledPosForObject(float width, float sc) {
 		float res= getScalledSize(width, sc);
-		float w2 = Screen.width / 2f - res/2;
-		return w2;
+		return Screen.width / 2f - res/2;
 	}
 	
 	protected float getCenterScaledPosForImage(Texture txt, float sc) {
 		float res= getScalledSize(txt.width, sc);
-		float w2 = Screen.width / 2f - res/2;
-		return w2;
+		return Screen.width / 2f - res/2;
 	}
 	
 	protected void addRendererIfNeeded(GUIRendererObject gobj) {

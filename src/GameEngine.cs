@@ -155,12 +155,12 @@ public class GameEngine : GUIComplexScreen {
 	private void initKeyboardImage() {
 		// Sizes are scaled against a 480-pixel-high reference screen, so at 960 px the image scale
 		// is 2.
-		float smallMut = Screen.height/480f;
+		float imageScale = Screen.height/480f;
 		
 		float xPos = 0.058f*Screen.width;
 		float yPos = 36f/480f*Screen.height;
 		
-		keyboardImage = new ClickableImage(keyboartTexture, smallMut, xPos, yPos, null, true);
+		keyboardImage = new ClickableImage(keyboartTexture, imageScale, xPos, yPos, null, true);
 		addRendererIfNeeded(keyboardImage);
 		
 		keyboardImage.show(ShowDirection.STAY);
@@ -262,7 +262,7 @@ public class GameEngine : GUIComplexScreen {
 		gameManager.storeFinishedLevel(currentLevel);
 		
 		// The old height is kept so the tower target is reset only when the height really changes.
-		float tmp = currentHeight;
+		float oldHeight = currentHeight;
 		currentPoints = 0;
 		gameManager.storeCurrentPoints((int)currentPoints);
 		
@@ -273,7 +273,7 @@ public class GameEngine : GUIComplexScreen {
 		// Clearing the blocks ends in restartLevel, which brings back the crane block and the
 		// player.
 		removeAllBlocks();
-		if(currentHeight != tmp) {
+		if(currentHeight != oldHeight) {
 			initiateWithHeight(currentHeight);
 		}
 		hideOptions();
@@ -406,12 +406,12 @@ public class GameEngine : GUIComplexScreen {
 	}
 	
 	
-	private void initiateWithHeight(float hh) {
-		GameObject craneObject1 = GameObject.Find("Tower");
+	private void initiateWithHeight(float height) {
+		GameObject towerObject = GameObject.Find("Tower");
 		
 		// The tower's x/z stay as they are and only the y target moves; height 10 with modifier
 		// -19 gives y = -9.
-		destPosition = new Vector3(craneObject1.transform.position.x, heightModifier + hh, craneObject1.transform.position.z);
+		destPosition = new Vector3(towerObject.transform.position.x, heightModifier + height, towerObject.transform.position.z);
 	}
 	
 	public override void show () {
@@ -586,12 +586,10 @@ public class GameEngine : GUIComplexScreen {
 		GameObject[] allBlocks = GameObject.FindGameObjectsWithTag(tagBlock);
 		// With no blocks or no time yet, 1000 is used as the divisor, which avoids division by
 		// zero and keeps that term small.
-		float counter = allBlocks.Length > 0 ? allBlocks.Length : 1000;
-		float who = currentTime > 0 ? currentTime : 1000;
+		float blocksDivisor = allBlocks.Length > 0 ? allBlocks.Length : 1000;
+		float timeDivisor = currentTime > 0 ? currentTime : 1000;
 		// With height 12, 6 blocks and 30 s: (144/6 + 180/30)*100 = 3000 points.
-		int value = (int)( (currentHeight*currentHeight/counter + 180/who)*100);
-		
-		return value;
+		return (int)( (currentHeight*currentHeight/blocksDivisor + 180/timeDivisor)*100);
 	}
 	
 	IEnumerator scheduledNextLevel() {
@@ -626,8 +624,7 @@ public class GameEngine : GUIComplexScreen {
 	}
 	
 	void showInitialMessage() {
-		string initiaMessage = getLevelMessage();
-		StartCoroutine(scheduleMessage(1, initiaMessage, 8));
+		StartCoroutine(scheduleMessage(1, getLevelMessage(), 8));
 	}
 	
 	public void onPlayerDied() {
