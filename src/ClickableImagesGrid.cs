@@ -21,7 +21,7 @@ public class ClickableImagesGrid : GUIRendererObject, ClickableControl {
 	
 	protected float lastScale;
 	
-	public ClickableImagesGrid(int cols, int rs, Vector2 pos, float width, float height, float paddingg) {
+	public ClickableImagesGrid(int cols, int rs, Vector2 pos, float width, float height, float paddingFactor) {
 		this.columns = cols;
 		this.rows = rs;
 		this.buttons = new ArrayList();
@@ -30,7 +30,7 @@ public class ClickableImagesGrid : GUIRendererObject, ClickableControl {
 		// padding gives buttons (500-10)/2 = 245 px wide.
 		width *= Screen.width;
 		height *= Screen.height;
-		this.padding = Screen.height * paddingg;
+		this.padding = Screen.height * paddingFactor;
 		this.buttonWidth = ((width - (this.columns - 1) * padding) / columns);
 		this.position = new Vector2(Screen.width * pos.x, Screen.height * pos.y);
 		this.currentY = this.position.y;
@@ -49,8 +49,8 @@ public class ClickableImagesGrid : GUIRendererObject, ClickableControl {
 	
 	public void addButton(Texture txt, ActionClickHandler handler, bool enabled) {
 		updateCurrentPosAndScale(txt);
-		ClickableImage newButon = new ClickableImage(txt, scale, currentX, currentY, handler, enabled);
-		this.buttons.Add(newButon);
+		ClickableImage newButton = new ClickableImage(txt, scale, currentX, currentY, handler, enabled);
+		this.buttons.Add(newButton);
 		this.currentButtonIndex++;
 	}
 	

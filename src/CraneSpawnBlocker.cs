@@ -60,11 +60,11 @@ public class CraneSpawnBlocker : MonoBehaviour {
 	void Update () {
 		handleInput();
 		handleRotation();
-		handleCheckignDistance();
+		handleCheckingDistance();
 	}
 	
-	void handleCheckignDistance() {
-		if (checkingDistance && currentAttachedBlock != null && !this.engine.isREstarting()) {
+	void handleCheckingDistance() {
+		if (checkingDistance && currentAttachedBlock != null && !this.engine.isRestarting()) {
 			// The next block spawns only after the dropped block is more than minDistance (3.5)
 			// from spawnPoint, and not while the engine is restarting.
 			if (Vector3.Distance(currentAttachedBlock.transform.position, spawnPoint.transform.position) > this.minDistance) {

@@ -14,7 +14,7 @@ public class GameEngine : GUIComplexScreen {
 	private GameObject craneObject;
 	private float currentHeight;
 	private GameObject tower;
-	private GameObject ksieznicka;
+	private GameObject ksiezniczka;
 	private GameObject player;
 	public Transform spawnPoint;
  
@@ -94,7 +94,7 @@ public class GameEngine : GUIComplexScreen {
 
 	void Start () {
 		craneObject = GameObject.FindGameObjectWithTag("Crane");
-		ksieznicka = GameObject.FindGameObjectWithTag("Ksieznicka");
+		ksiezniczka = GameObject.FindGameObjectWithTag("Ksieznicka");
 		
 		tower = GameObject.Find("Tower");
 		player = GameObject.FindGameObjectWithTag("Player");
@@ -105,7 +105,7 @@ public class GameEngine : GUIComplexScreen {
 		
 		// The intro shows the princess first, and after 7 seconds the camera switches to the
 		// knight.
-		StartCoroutine(sheduleChangeState(7, ShowState.SHOW_KNIGHT));
+		StartCoroutine(scheduleChangeState(7, ShowState.SHOW_KNIGHT));
 
 		gameManager = GameManagerScript.getGameManager();
 		
@@ -298,7 +298,7 @@ public class GameEngine : GUIComplexScreen {
 		hideOptions();
 	}
 	
-	public bool isREstarting() {
+	public bool isRestarting() {
 		return restarting;
 	}
 	
@@ -396,7 +396,7 @@ public class GameEngine : GUIComplexScreen {
 		showMessage(mess, showTime);
 	}
 	
-	IEnumerator sheduleChangeState (float time, ShowState state) {
+	IEnumerator scheduleChangeState (float time, ShowState state) {
 		yield return new WaitForSeconds(time);
 		setCurrentState(state);
 	}
@@ -452,7 +452,7 @@ public class GameEngine : GUIComplexScreen {
 	
 	private void handleCamera() {
 		if(currentShowState == ShowState.SHOW_KSIEZNICKA) {
-			transform.position = Vector3.Lerp(transform.position, ksieznicka.transform.position + showKsiezniczkaModifier , cameraSpeed * Time.deltaTime);
+			transform.position = Vector3.Lerp(transform.position, ksiezniczka.transform.position + showKsiezniczkaModifier , cameraSpeed * Time.deltaTime);
 		} else if(currentShowState == ShowState.SHOW_KNIGHT) {
 			// The clamp keeps the camera no lower than ymin; because the upper bound equals the
 			// value itself, it acts only as a floor.
@@ -496,7 +496,7 @@ public class GameEngine : GUIComplexScreen {
 	}
 	
 	
-	IEnumerator sheduledRemovingBlocks(float timeout) {
+	IEnumerator scheduledRemovingBlocks(float timeout) {
 		yield return new WaitForSeconds(timeout);
 		removeAllBlocks();
 	}
@@ -552,7 +552,7 @@ public class GameEngine : GUIComplexScreen {
 	protected void restartLevel() {
 		CraneSpawnBlocker craneSpawnBlocker = craneObject.GetComponent<CraneSpawnBlocker>();
 		craneSpawnBlocker.createRandomBlock();
-		resspawnPlayer();
+		respawnPlayer();
 		completed = false;
 		restarting = false;
 		
@@ -635,12 +635,12 @@ public class GameEngine : GUIComplexScreen {
 	
 	IEnumerator scheduledRestartLevel(float diedTimeout) {
 		yield return new WaitForSeconds(diedTimeout);
-		resspawnPlayer();
+		respawnPlayer();
 		removeAllBlocks();
 	}
 	
 	
-	void resspawnPlayer() {
+	void respawnPlayer() {
 		player.GetComponent<PlatformerControllerCs>().Spawn();
 	}
 	

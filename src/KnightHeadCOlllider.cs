@@ -23,7 +23,7 @@ public class KnightHeadCOlllider : MonoBehaviour {
 						GameEngine engine = GameObject.Find("Main Camera").GetComponent<GameEngine>();
 						// Skipped while a restart is pending, so one death cannot start several
 						// restarts.
-						if(!engine.isREstarting()) {
+						if(!engine.isRestarting()) {
 							// Goes three levels up the hierarchy to reach the knight's root
 							// object.
 							transform.parent.parent.parent.gameObject.SendMessage("OnDeath", SendMessageOptions.DontRequireReceiver);

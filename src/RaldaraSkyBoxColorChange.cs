@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RaldaraSkyBoxColorChange : MonoBehaviour {
 	private int changeCounter = 0;
-	private float colorSteep = 0.5f;
+	private float colorStep = 0.5f;
 	private int changeValue = 9;
 
 	// Use this for initialization
@@ -19,10 +19,10 @@ public class RaldaraSkyBoxColorChange : MonoBehaviour {
 			Color skyColor = RenderSettings.skybox.GetColor("_Tint");
 			// Flips direction at 0 or 1, so red bounces between them and can overshoot slightly.
 			if(skyColor.r >=1 || skyColor.r <=0) {
-				colorSteep = -colorSteep;
+				colorStep = -colorStep;
 			}
 			// At 60 fps a step is 0.5 / 60 ≈ 0.008.
-			Color newSkyColor = new Color(skyColor.r+colorSteep*Time.deltaTime,skyColor.g,skyColor.b, skyColor.a);
+			Color newSkyColor = new Color(skyColor.r+colorStep*Time.deltaTime,skyColor.g,skyColor.b, skyColor.a);
 			RenderSettings.skybox.SetColor("_Tint", newSkyColor);
 		}
 		changeCounter++;
