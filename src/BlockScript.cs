@@ -68,16 +68,15 @@ public class BlockScript : MonoBehaviour {
 	/// rg must be captured here, because Update reads only this field and ignores any rigidbody
 	/// added later.
 	/// </summary>
-	public void scheduleRigidbodyRemoval(float time) {
+	public void scheduleLandingCheck(float time) {
 		rg = gameObject.GetComponent<Rigidbody>();
-		StartCoroutine(removeRigidbody(time));
+		StartCoroutine(startLandingCheck(time));
 	}
 	
 	/// <summary>
-	/// Despite its name, this coroutine only arms the landing check after the delay; it never
-	/// removes anything.
+	/// Arms the landing check after the delay; it removes nothing.
 	/// </summary>
-	IEnumerator removeRigidbody(float time) {
+	IEnumerator startLandingCheck(float time) {
 		yield return new WaitForSeconds(time);
 		rigidbodyActive = true;
 		checkSound = true;

@@ -25,7 +25,7 @@ public class CraneSpawnBlocker : MonoBehaviour {
 	protected KeyCode dropCode = KeyCode.S;
 	protected KeyCode rotateCode = KeyCode.W;
 	private GameEngine engine;
-	private float disableRigidbodyTimeout = 0.1f;
+	private float landingCheckDelay = 0.1f;
 	
 	// Use this for initialization
 	void Start () {
@@ -120,7 +120,7 @@ public class CraneSpawnBlocker : MonoBehaviour {
 			// This reads the component just added, and freezes x and z so the block can only fall
 			// straight down.
 			rigid.constraints = this.currentAttachedBlock.GetComponent<Rigidbody>().constraints | RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ;
-			this.currentAttachedBlock.GetComponent<BlockScript>().scheduleRigidbodyRemoval(this.disableRigidbodyTimeout);
+			this.currentAttachedBlock.GetComponent<BlockScript>().scheduleLandingCheck(this.landingCheckDelay);
 			this.engine.followBlock(currentAttachedBlock.transform);
 			playDropSound();
 		}
